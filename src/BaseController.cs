@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class BaseController : MonoBehaviour
+{
+    protected virtual void Awake()
+    {
+    }
+
+    protected virtual void Start()
+    {
+    }
+
+    public virtual void OnApplicationPause(bool pause)
+    {
+    }
+}

@@ -1,0 +1,4 @@
+public enum BonusType
+{
+    Coin, Ruby, Park_Airline, Park_Airline_Ruby
+}

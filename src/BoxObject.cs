@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class BoxObject
+{
+    public int planeLevel;
+    public int parkingIndex;
+}

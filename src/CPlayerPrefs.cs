@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CPlayerPrefs
+{
+    public static string GetString(string key, string defaultValue) { return PlayerPrefs.GetString(key, defaultValue); }
+    public static void SetString(string key, string value) { PlayerPrefs.SetString(key, value); }
+    public static int GetInt(string key, int defaultValue) { return PlayerPrefs.GetInt(key, defaultValue); }
+    public static void SetInt(string key, int value) { PlayerPrefs.SetInt(key, value); }
+    public static float GetFloat(string key, float defaultValue) { return PlayerPrefs.GetFloat(key, defaultValue); }
+    public static void SetFloat(string key, float value) { PlayerPrefs.SetFloat(key, value); }
+}

@@ -1,0 +1,4 @@
+public class ConfigController
+{
+    public static Config Config = new Config();
+}

@@ -1,0 +1,4 @@
+// Stand-in for the Bravivio namespace, which HomeController imports and never calls.
+namespace Bravivio
+{
+}
