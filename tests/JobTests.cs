@@ -38,11 +38,12 @@ public class JobTests : SceneTest
     [Fact]
     public void ShopShowsPricesAndClosingOpensBoxes()
     {
-        Run("CheckAndSpawnNewPlane 1 true", "ShowShopDialog");
-        Assert.Contains("ShopDialog: priceTexts [100 535 2000 8000 30000 120000 500000 2000000 10 20 40 80]", View);
+        CurrencyController.CreditBalance(2, 10);
+        Run("CheckAndSpawnNewPlane 1 true", "CheckAndSpawnNewPlane 8 true", "ShowShopDialog");
+        Assert.Contains("ShopDialog: priceTexts [100 535 2000 8000 30000 120000 500000 2000000 12 20 40 80]", View);
         Run("CloseShop");
         Assert.DoesNotContain("ShopDialog", View);
-        Assert.StartsWith("2 -", Places);
+        Assert.StartsWith("2 9 -", Places);
     }
 
     [Fact]
@@ -112,16 +113,16 @@ public class JobTests : SceneTest
         SaveGame("{\"level\":2,\"flying\":true,\"parkingIndex\":0},{\"level\":3,\"flying\":true,\"parkingIndex\":1},{\"level\":1,\"flying\":false,\"parkingIndex\":2}",
             "{\"planeLevel\":1,\"parkingIndex\":3}");
         scene = new Scene();
-        Run("wait 0.1");
+        Run("wait 0.3");
         Assert.StartsWith("2^ 3 1 box -", Places);
-        Run("wait 0.5");
+        Run("wait 0.3");
         Assert.StartsWith("2^ 3^ 1 box -", Places);
         Run("wait 1", "quit");
         scene = new Scene();
-        Run("wait 1", "OnBuyClick", "OnApplicationPause true");
+        Run("wait 1", "CheckAndSpawnNewPlane 1 true", "OnApplicationPause true");
         scene = new Scene();
         Run("wait 1");
-        Assert.StartsWith("2^ 3^ 1 1 1 -", Places);
+        Assert.StartsWith("2^ 3^ 1 1 2 -", Places);
     }
 
     [Fact]
