@@ -21,11 +21,12 @@ public class Scene
     {
         Engine.Reset();
         home = New<HomeController>();
-        home.planePrefabs = ConfigController.Config.planePrices.Select((price, index) => Prefab<Plane>()).ToArray();
-        foreach (Plane plane in home.planePrefabs)
+        home.planePrefabs = new Plane[ConfigController.Config.planePrices.Length];
+        for (int i = 0; i < home.planePrefabs.Length; i++)
         {
-            plane.level = Array.IndexOf(home.planePrefabs, plane) + 1;
-            plane.gameObject.AddComponent<Animator>();
+            home.planePrefabs[i] = Prefab<Plane>();
+            home.planePrefabs[i].level = i + 1;
+            home.planePrefabs[i].gameObject.AddComponent<Animator>();
         }
         home.boxPrefab = Prefab<GiftBox>();
         home.buyPrice = New<Text>();
