@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,7 +23,8 @@ public class ExchangeSpeedDialog : MonoBehaviour
             valueTxt.text = (amount * CONVERSION_RATE).ToString();
             return;
         }
-        amount = int.Parse(amountInput.text);
+        // Parsed as a float so that a number too long for an int still sets the amount.
+        amount = float.Parse(amountInput.text, NumberStyles.Integer);
 
         // A negative entry is made positive and written back into the field.
         if (amount < 0)

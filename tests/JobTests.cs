@@ -78,7 +78,10 @@ public class JobTests : SceneTest
     public void ExchangeCoinsForSpeed()
     {
         CurrencyController.CreditBalance(0, 19000);
-        Run("ShowDialog", "type 2");
+        Run("ShowDialog", "type 2", "type 99999999999", "ExchangeClick");
+        Assert.Contains("toast: Not enough coins!", View);
+        Assert.Equal(0, Balance(1));
+        Run("type 2");
         Assert.Contains("ExchangeSpeedDialog: valueTxt [20000] conversionRateTxt [10000] amountInput [2]", View);
         Run("ExchangeClick");
         Assert.Equal(0, Balance(0));
