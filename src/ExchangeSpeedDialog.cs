@@ -15,7 +15,7 @@ public class ExchangeSpeedDialog : MonoBehaviour
 
     public void OnValueChanged()
     {
-        // Empty input or a lone minus sign, as typed mid-entry, counts as 0 so int.Parse is not
+        // Empty input or a lone minus sign, as typed mid-entry, counts as 0 so float.Parse is not
         // called on it.
         if (string.IsNullOrEmpty(amountInput.text) || amountInput.text == "-")
         {
